@@ -37,14 +37,14 @@ public class MenuLevelSelect
 
                 wins += 1;
 
-                GameObject btn = Object.Instantiate(Resources.Load("btnLevelSelect"), iconHolder.transform) as GameObject;
+                GameObject btn = UnityEngine.Object.Instantiate(Resources.Load("btnLevelSelect"), iconHolder.transform) as GameObject;
                 btn.name = (wins).ToString();
 
                 float scale = .5f * GameController.scale;
                 btn.transform.localScale = new Vector3(scale, scale, 0);
                 btn.transform.position = new Vector3(posX, posY, 0);
 
-                GameObject txt = Object.Instantiate(Resources.Load("objects/TextLevel"), new Vector3(posX, posY, 0), Quaternion.identity) as GameObject;
+                GameObject txt = UnityEngine.Object.Instantiate(Resources.Load("objects/TextLevel"), new Vector3(posX, posY, 0), Quaternion.identity) as GameObject;
                 txt.name = "text";
                 txt.transform.SetParent(btn.transform);
                 txt.transform.localScale = new Vector3(1.5f, 1.5f, 0);
@@ -151,6 +151,6 @@ public class MenuLevelSelect
     }
 
     void clear() {
-        Object.Destroy(iconHolder);
+        UnityEngine.Object.Destroy(iconHolder);
     }
 }

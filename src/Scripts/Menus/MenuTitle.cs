@@ -17,11 +17,11 @@ public class MenuTitle
         holder = new GameObject();
         holder.transform.SetParent(GameObject.Find("Canvas").transform);
 
-        bg = Object.Instantiate(Resources.Load("images/titleBg"), holder.transform) as GameObject;
+        bg = UnityEngine.Object.Instantiate(Resources.Load("images/titleBg"), holder.transform) as GameObject;
         bg.transform.localScale = new Vector3(Screen.width / 10, Screen.height / 10, 0);
         bg.transform.position = new Vector3(Screen.width / 2, Screen.height / 2, 0);
 
-        menu = Object.Instantiate(Resources.Load("images/title"), holder.transform) as GameObject;
+        menu = UnityEngine.Object.Instantiate(Resources.Load("images/title"), holder.transform) as GameObject;
         menu.transform.localScale = new Vector3(GameController.scale, GameController.scale, 0);
         menu.transform.position = new Vector3(Screen.width / 2, Screen.height / 2, 0);
 
@@ -82,6 +82,6 @@ public class MenuTitle
     }
 
     public void clear() {
-        Object.Destroy(holder);
+        UnityEngine.Object.Destroy(holder);
     }
 }
