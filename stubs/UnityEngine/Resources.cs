@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public static class Resources
     {
-        public static string folder = Path.Combine(AppContext.BaseDirectory, "Resources");
+        static string folder = Path.Combine(AppContext.BaseDirectory, "Resources");
         static Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 
         // a prefab is a .prefab text file: one line a GameObject, two spaces of indent a level under its parent,
