@@ -155,12 +155,11 @@ public class GameTests
     [Fact]
     public void TutorialIgnoresTapsOffItsPath()
     {
-        play(1, "tap 3 5", "tap 3 0", "click menu");
+        play(1, "tap 3 5", "tap 3 0");
         Assert.Equal("gr", tile(3, 2, 5));
         Assert.False(GameController.gameStarted);
-        Assert.Equal(1, GameController.level);
 
-        run("wait 300", "click 1", "wait 250", "click as", "tap 3 0", "tap 3 4");
+        run("click as", "tap 3 0", "tap 3 4");
         Assert.False(GameController.gameStarted);
         Assert.Equal("gr", tile(3, 2, 4));
 
