@@ -1,5 +1,4 @@
 // Stand-in for Unity: objects, GameObjects, components and transforms, as the game's scripts use them.
-using System;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine.SceneManagement;
@@ -23,7 +22,6 @@ namespace UnityEngine
         {
             GameObject copy = ((GameObject)original).copy(parent);
             copy.name += "(Clone)";
-            copy.transform.localPosition = ((GameObject)original).transform.localPosition;
             return copy;
         }
 
@@ -98,13 +96,11 @@ namespace UnityEngine
             go.transform.localScale = transform.localScale;
             if (parent != null)
                 go.transform.SetParent(parent);
+            go.transform.localPosition = transform.localPosition;
             foreach (Component c in components)
                 go.addComponent(c.copy());
             foreach (Transform child in transform.children)
-            {
-                GameObject childCopy = child.gameObject.copy(go.transform);
-                childCopy.transform.localPosition = child.localPosition;
-            }
+                child.gameObject.copy(go.transform);
             return go;
         }
     }
