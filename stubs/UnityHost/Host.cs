@@ -37,6 +37,8 @@ public class Host
         backdrop.transform.position = new Vector3(4.5f, -20, 4.5f);
         backdrop.transform.localScale = new Vector3(100, 1, 100);
         cam.AddComponent<GameController>();
+        // the first frame runs before the player can do anything
+        frame();
     }
 
     public string run(string command)
