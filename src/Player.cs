@@ -155,7 +155,7 @@ public class Player {
 
 		/* SPRING: JUMP AHEAD TO TOP */
 		if (GameController.levelData.getObject(aisle, row - 1, col) == Objects.SPRING &&
-		    GameController.levelData.tileIsFree(aisle + modifyAisle, row + 1, col)) {
+		    GameController.levelData.tileIsFree(aisle, row + 1, col)) {
 				GameController.useObject(aisle, row - 1, col);
 			// continue spring
 			if (GameController.levelData.tileIsFree(aisle + modifyAisle, row + 1, col + modifyCol)) {
@@ -168,7 +168,7 @@ public class Player {
 				state = "springing";
 				addDelay = true;
 			}
-			else {
+			else if (GameController.levelData.tileIsFree(aisle - modifyAisle, row, col - modifyCol)) {
 				dir = opposite;
 				col -= modifyCol;
 				aisle -= modifyAisle;
