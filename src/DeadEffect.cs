@@ -18,7 +18,7 @@ public class DeadEffect : MonoBehaviour
         gameObject.transform.position = new Vector3(newX, newY, newZ);
         speedX = (newX > x) ? Random.value / 10 : Random.value / -10;
         speedZ = (newZ > z) ? Random.value / 10 : Random.value / -10;
-        speedY = (Random.value * 1 + 1) / 20;
+        speedY = (Random.value + 1) / 20;
         // random scale
         float scale = (Random.value * 25 + 25) / 100;
         gameObject.transform.localScale = new Vector3(scale, scale, scale);
@@ -28,7 +28,7 @@ public class DeadEffect : MonoBehaviour
     {
         gameObject.transform.Translate(speedX, speedY, speedZ);
         speedY -= .5f * Time.deltaTime;
-        float scale = gameObject.transform.localScale.x - 1f * Time.deltaTime; ;
+        float scale = gameObject.transform.localScale.x - Time.deltaTime;
         gameObject.transform.localScale = new Vector3(scale, scale, scale);
         if (scale <= 0)
         {

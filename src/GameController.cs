@@ -162,8 +162,7 @@ public class GameController : MonoBehaviour
 	{
 		levelData.setObjectPosition(i, j, k, type);
 
-		GameObject obj = addTile(i, j, k, type);
-		return obj;
+		return addTile(i, j, k, type);
 	}
 
 	static GameObject addTile(int i, int j, int k, string type)
@@ -450,7 +449,7 @@ public class GameController : MonoBehaviour
 	// UPDATE
 	void Update()
 	{
-		float deltaTime = Time.deltaTime * 50;
+		float deltaTime = getDeltaTime();
 
 		for (int i = arrPlayers.Count - 1; i >= 0; i--)
 		{
@@ -569,7 +568,7 @@ public class GameController : MonoBehaviour
 		{
 			if (arrObjects[i].gameObj == gameObj)
 			{
-				Object obj = (Object)arrObjects[i];
+				Object obj = arrObjects[i];
 				if (levelData.tileIsFree(obj.aisle, obj.row + 1, obj.col))
 				{
 					GameObject newObject;

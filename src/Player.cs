@@ -346,7 +346,7 @@ public class Player {
 
 		// TRAMPOLINE
 		if (state == "tramping") {
-			float distance = Mathf.Abs(target - (1 * modifyPos) - position);
+			float distance = Mathf.Abs(target - modifyPos - position);
 			float fraction = (1 - distance) / 2;
 
 			playerObject.transform.position = new Vector3(playerObject.transform.position.x, row + fraction, playerObject.transform.position.z);

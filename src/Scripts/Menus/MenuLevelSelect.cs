@@ -32,13 +32,12 @@ public class MenuLevelSelect
 
 
                 float posX = 180 * GameController.scale * (col - numCols / 2f + .5f) + Screen.width / 2;
-                float targX = posX;
                 float posY = 150 * GameController.scale * (-row + totalRows / 2f - .5f) + Screen.height / 2;
 
                 wins += 1;
 
                 GameObject btn = UnityEngine.Object.Instantiate(Resources.Load("btnLevelSelect"), iconHolder.transform) as GameObject;
-                btn.name = (wins).ToString();
+                btn.name = wins.ToString();
 
                 float scale = .5f * GameController.scale;
                 btn.transform.localScale = new Vector3(scale, scale, 0);
@@ -54,7 +53,7 @@ public class MenuLevelSelect
                 });
 
                 if (wins <= GameController.highestLevel){
-                    btn.transform.Find("text").GetComponent<Text>().text = (wins).ToString();
+                    btn.transform.Find("text").GetComponent<Text>().text = wins.ToString();
                 }
                 else {
                     btn.transform.Find("text").GetComponent<Text>().text = string.Empty;
@@ -65,7 +64,7 @@ public class MenuLevelSelect
                 int tweenDelay = centerDist * 2 + row * 2;
                 buttonTweenDelays.Add(btn, tweenDelay);
                 buttonTweenDelaysMaster.Add(btn, tweenDelay);
-                buttonTargetX.Add(btn, targX);
+                buttonTargetX.Add(btn, posX);
 
                 if (col < 2 || (numCols == 6 && col == 2 || row % 4 == 0 && col == 2)) {
                     btn.transform.Translate(-Screen.width, 0, 0);
