@@ -78,9 +78,9 @@ public class GameController : MonoBehaviour
 		showTitle();
 	}
 
-	public static void playSound(AudioClip name)
+	public static void playSound(AudioClip clip)
 	{
-		audioSource.PlayOneShot(name);
+		audioSource.PlayOneShot(clip);
 	}
 
 	static void showTitle()

@@ -19,7 +19,7 @@ public class MenuLevelSelect
         iconHolder = new GameObject();
         iconHolder.transform.SetParent(GameObject.Find("Canvas").transform);
 
-        int wins = 0;
+        int level = 0;
         int totalRows = 6;
         for (int row = 0; row < totalRows; row++)
         {
@@ -34,10 +34,10 @@ public class MenuLevelSelect
                 float posX = 180 * GameController.scale * (col - numCols / 2f + .5f) + Screen.width / 2;
                 float posY = 150 * GameController.scale * (-row + totalRows / 2f - .5f) + Screen.height / 2;
 
-                wins += 1;
+                level += 1;
 
                 GameObject btn = UnityEngine.Object.Instantiate(Resources.Load("btnLevelSelect"), iconHolder.transform) as GameObject;
-                btn.name = wins.ToString();
+                btn.name = level.ToString();
 
                 float scale = .5f * GameController.scale;
                 btn.transform.localScale = new Vector3(scale, scale, 0);
@@ -52,8 +52,8 @@ public class MenuLevelSelect
                     selectObject(btn);
                 });
 
-                if (wins <= GameController.highestLevel){
-                    btn.transform.Find("text").GetComponent<Text>().text = wins.ToString();
+                if (level <= GameController.highestLevel){
+                    btn.transform.Find("text").GetComponent<Text>().text = level.ToString();
                 }
                 else {
                     btn.transform.Find("text").GetComponent<Text>().text = string.Empty;
